@@ -23,6 +23,11 @@ public class GameTests
         return Find(name).GetComponent<TextMeshProUGUI>().text;
     }
 
+    static string[] Hud()
+    {
+        return new[] { Text("Score"), Text("HiScore"), Text("Lives") };
+    }
+
     static void Run(params string[] commands)
     {
         foreach (var command in commands)
@@ -63,11 +68,11 @@ public class GameTests
     {
         Engine.Play("Boot");
         Run("wait 0.1", "click Play", "press S", "press S", "press L");
-        Assert.Equal(new[] { "2", "2", "4" }, new[] { Text("Score"), Text("HiScore"), Text("Lives") });
+        Assert.Equal(new[] { "2", "2", "4" }, Hud());
         Run("click Back", "click Play", "wait 0.1");
-        Assert.Equal(new[] { "0", "2", "5" }, new[] { Text("Score"), Text("HiScore"), Text("Lives") });
+        Assert.Equal(new[] { "0", "2", "5" }, Hud());
         Run("press S");
-        Assert.Equal(new[] { "1", "2", "5" }, new[] { Text("Score"), Text("HiScore"), Text("Lives") });
+        Assert.Equal(new[] { "1", "2", "5" }, Hud());
 
         Engine.Play("Game");
         Run("press S");
