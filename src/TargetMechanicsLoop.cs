@@ -66,9 +66,8 @@ public class TargetMechanicsLoop : MonoBehaviour {
     {
         // Goes until we find a different value
         RTarg = Random.Range(0, Targets.Length);
-        // With a single target this loop never ends after the first cycle, since OTarg always
-        // equals RTarg.
-        while(OTarg == RTarg)
+        // With a single target there is no other to find, so that one rises again.
+        while(OTarg == RTarg && Targets.Length > 1)
         {
                 RTarg = Random.Range(0, Targets.Length);
         }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -120,5 +121,12 @@ public class GameTests
         }
         Run("click " + Raised().name);
         Assert.Equal(loop.MinimumDelay, loop.TimerDelayAtStart);
+
+        // A single target rises again, and the second cycle does not freeze the game
+        Engine.Play("Game");
+        loop = Find("Targets").GetComponent<TargetMechanicsLoop>();
+        loop.Targets = new[] { loop.Targets[0] };
+        Assert.True(Task.Run(() => Run("wait 3.1")).Wait(5000));
+        Assert.Same(loop.Targets[0], Raised());
     }
 }
