@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using TMPro;
@@ -82,7 +83,7 @@ public class GameTests
     }
 
     [Fact]
-    public void TargetsRiseOneAtATimeAndDropWhenHit()
+    public async Task TargetsRiseOneAtATimeAndDropWhenHit()
     {
         Engine.Play("Game");
         Run("wait 0.02");
@@ -126,7 +127,7 @@ public class GameTests
         Engine.Play("Game");
         loop = Find("Targets").GetComponent<TargetMechanicsLoop>();
         loop.Targets = new[] { loop.Targets[0] };
-        Assert.True(Task.Run(() => Run("wait 3.1")).Wait(5000));
+        await Task.Run(() => Run("wait 3.1")).WaitAsync(TimeSpan.FromSeconds(5));
         Assert.Same(loop.Targets[0], Raised());
     }
 }
