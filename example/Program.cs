@@ -77,7 +77,7 @@ public static class Scenes
     // One command: press KEY, enter NAME, exit NAME, click NAME or wait SECONDS; runs at least one frame.
     public static void Command(string line)
     {
-        var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
+        var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").Append("").ToArray();
         var named = Engine.Objects.Find(g => g.name == word[1]);
         var data = new PointerEventData();
         int frames = 1;
