@@ -17,11 +17,11 @@ public class TargetMechanicsLoop : MonoBehaviour {
     private int RTarg = -1;
 
     /// <summary>
-    /// _MR flips a target toward the player by 90 degrees and _RM flips it back; each flip must be
-    /// undone by the other.
+    /// RaiseAngle flips a target toward the player by 90 degrees and LowerAngle flips it back; each
+    /// flip must be undone by the other.
     /// </summary>
-    private float _MR = 90f;
-    private float _RM = -90f;
+    private float RaiseAngle = 90f;
+    private float LowerAngle = -90f;
 
     // The GameObjects used to Rotate towards the player
     public GameObject[] Targets;
@@ -39,7 +39,7 @@ public class TargetMechanicsLoop : MonoBehaviour {
        {
             // Every target begins turned away, so the first flip toward the player brings it
             // upright.
-            Targets[i].transform.Rotate(new Vector3(_RM, 0f, 0f));
+            Targets[i].transform.Rotate(new Vector3(LowerAngle, 0f, 0f));
        }
         RTarg = Random.Range(0,Targets.Length);
     }
@@ -107,7 +107,7 @@ public class TargetMechanicsLoop : MonoBehaviour {
         // Tells the start rotate Function to reset back
         if(Ht)
         {
-            Targets[Trg].transform.Rotate(new Vector3(_RM,0f,0f));
+            Targets[Trg].transform.Rotate(new Vector3(LowerAngle,0f,0f));
             // The delay only shrinks while above the minimum, so it can end just under it: from 3
             // by 0.1 it stops near 0.2.
             if(HitTarget == true && TimerDelayAtStart > MinimumDelay)
@@ -118,7 +118,7 @@ public class TargetMechanicsLoop : MonoBehaviour {
         }
         else if(!Ht)
         {
-            Targets[Trg].transform.Rotate(new Vector3(_MR,0f,0f));
+            Targets[Trg].transform.Rotate(new Vector3(RaiseAngle,0f,0f));
             
         }
     }
