@@ -102,10 +102,10 @@ public class TargetMechanicsLoop : MonoBehaviour {
         }
     } 
 
-    public void Target(int Trg,bool Ht)
+    public void Target(int Trg,bool Lower)
     {
         // Tells the start rotate Function to reset back
-        if(Ht)
+        if(Lower)
         {
             Targets[Trg].transform.Rotate(new Vector3(LowerAngle,0f,0f));
             // The delay only shrinks while above the minimum, so it can end just under it: from 3
@@ -116,7 +116,7 @@ public class TargetMechanicsLoop : MonoBehaviour {
                 TimerDelayAtStart -= TimerReductionPerHit;
             }
         }
-        else if(!Ht)
+        else if(!Lower)
         {
             Targets[Trg].transform.Rotate(new Vector3(RaiseAngle,0f,0f));
             
