@@ -54,7 +54,7 @@ public class TargetMechanicsLoop : MonoBehaviour {
                 HitTarget = false;
                 // Complete is set inside Rotate before its first yield, so only one cycle runs at
                 // a time. The arguments are unused.
-                StartCoroutine(Rotate(new Vector3(-20f, 0f, 0f), 90f, 0.1f));
+                StartCoroutine(Rotate(new Vector3(-20f, 0f, 0f), RaiseAngle, 0.1f));
             }   
     }
     public IEnumerator RotateTarget()
