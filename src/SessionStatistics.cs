@@ -9,7 +9,7 @@ public class PlayerStatistics
     private int lives = 5;
 
     /// <summary>
-    /// The setter only logs; change the value through setScore, which adds to it rather than
+    /// The setter only logs; change the value through addScore, which adds to it rather than
     /// replacing it.
     /// </summary>
     public string Score
@@ -22,7 +22,7 @@ public class PlayerStatistics
         get { return lives.ToString(); }
         set { Debug.Log("Return ValuesOnly"); }
     }
-    public int setScore(int S)
+    public int addScore(int S)
     {
         score += S;
         return score;
@@ -30,7 +30,7 @@ public class PlayerStatistics
     /// <summary>
     /// Adds L to lives, so pass -1 to lose one; nothing stops lives from going below zero.
     /// </summary>
-    public int setLives(int L)
+    public int addLives(int L)
     {
         lives += L;
         return lives;
@@ -75,13 +75,13 @@ public class SessionStatistics : MonoBehaviour {
         // L and S are keyboard test keys that take a life or add a point.
         if (Input.GetKeyDown(KeyCode.L))
         {
-            Statistics.setLives(-1);
+            Statistics.addLives(-1);
             LivesCount.text = Statistics.Lives;
         }
 
         if (Input.GetKeyDown(KeyCode.S))
         {
-            Statistics.setScore(1);
+            Statistics.addScore(1);
             ScoreCount.text = Statistics.Score;
         }
 
